@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Start and Update are empty, so this component does nothing at runtime.
+/// </summary>
+public class kugug : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
