@@ -11,10 +11,7 @@ public class UIController : MonoBehaviour {
 	public GameObject PausePanel;
 	public GameObject BriefPanel;
 
-	/// <summary>
-	/// Static, so the value survives Restart and every other scene load for the whole app session.
-	/// </summary>
-	static int StateChange=0;
+	int StateChange=0;
 	public GameObject BikeComplete;
 
 	public GameObject PlayerStuff;
@@ -38,7 +35,7 @@ public class UIController : MonoBehaviour {
 			PlayerStuff.SetActive (false);
 			BikeStuff.SetActive (true);
 		} else {
-			StateChange = 1;
+			StateChange = 0;
 			PlayerStuff.SetActive (true);
 			BikeStuff.SetActive (false);
 		}
