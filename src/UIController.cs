@@ -44,9 +44,9 @@ public class UIController : MonoBehaviour {
 	void Updatelevel(){
 		int levelsUnlocked = PlayerPrefs.GetInt("LevelsUnlocked" , 0);
 
-		// Raises the count only when the current level is at or past it. With 3 stored, finishing
-		// level 3 stores 4 and finishing level 1 keeps 3.
-		if( PlayerPrefs.GetInt("LevelNo") >= levelsUnlocked){
+		// Raises the count only when the current level is past it, the newest open one. With 3 stored,
+		// finishing level 4 stores 4 and finishing level 3 keeps 3.
+		if( PlayerPrefs.GetInt("LevelNo") > levelsUnlocked){
 			PlayerPrefs.SetInt("LevelsUnlocked" , levelsUnlocked+1);
 		}
 		PlayerPrefs.Save ();
