@@ -110,6 +110,7 @@ public class UIControllerLevelSelect : MonoBehaviour {
 	public void UnlockedAllLevels(){
 		// Storing the array length makes later Lock() calls deactivate every entry.
 		PlayerPrefs.SetInt ("LevelsUnlocked", allLevels.Length);
+		LevelsUnlocked = allLevels.Length;
 		for(int i = 0 ; i < allLevels.Length  ; i++){
 			allLevels[i].SetActive(false);
 		}
