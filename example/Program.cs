@@ -11,6 +11,7 @@ public static class Program {
 
 	public static void Main() {
 		Start();
+		Print();
 		for (string line; (line = Console.ReadLine()) != null;)
 			Run(line);
 	}
@@ -29,8 +30,10 @@ public static class Program {
 			Time.Pass(float.Parse(words[1]));
 		else if (!GameObject.FindObjectsOfType<MonoBehaviour>().Any(script => script.Call(words[0], words.Skip(1).Select(word => (object)int.Parse(word)).ToArray())))
 			Console.WriteLine($"{words[0]}: no script in this scene has it");
-		Console.WriteLine($"scene {Application.loadedLevel}, time {Time.timeScale}: {string.Join(" ", Shown())}");
+		Print();
 	}
+
+	static void Print() => Console.WriteLine($"scene {Application.loadedLevel}, time {Time.timeScale}: {string.Join(" ", Shown())}");
 
 	public static IEnumerable<string> Shown() => GameObject.all.Where(g => g.activeInHierarchy && g.GetComponent<Canvas>()?.enabled != false).Select(g => g.name);
 
