@@ -94,13 +94,13 @@ public class UIControllerLevelSelect : MonoBehaviour {
 	}
 	public void RewardComplete(){
 		if(LevelsUnlocked < allLevels.Length){
-			Debug.Log ("RewardComplete"+PlayerPrefs.GetInt ("LevelsUnlocked",1));
+			Debug.Log ("RewardComplete"+PlayerPrefs.GetInt ("LevelsUnlocked",0));
 			// The stored count goes up by one per completed video, whichever level was picked.
-			PlayerPrefs.SetInt("LevelsUnlocked" , PlayerPrefs.GetInt("LevelsUnlocked" , 1)+1);
+			PlayerPrefs.SetInt("LevelsUnlocked" , PlayerPrefs.GetInt("LevelsUnlocked" , 0)+1);
 			Debug.Log ("afterRewardComplete"+PlayerPrefs.GetInt ("LevelsUnlocked",1));
 			LevelsUnlocked = PlayerPrefs.GetInt ("LevelsUnlocked", 1);
 			Debug.Log (LevelsUnlocked);
-			for (int i = 0; i < LevelsUnlocked ; i++) {
+			for (int i = 0; i <= LevelsUnlocked && i < allLevels.Length ; i++) {
 				allLevels [i].SetActive (false);
 			}
 			FirebaseAnalytics.LogEvent ("ShowReward" , "RewardGive" , "RewardComplete");
