@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The jobs of ../shared/JOBS.md, started from the example as a player would. The scripts share static
+// The game's jobs, started from the example as a player would. The scripts share static
 // state, so the tests of this one class run one at a time, each setting the prefs it reads.
 public class JobTests {
 	readonly StringWriter output = new StringWriter();
