@@ -100,9 +100,7 @@ public class UIControllerLevelSelect : MonoBehaviour {
 			Debug.Log ("afterRewardComplete"+PlayerPrefs.GetInt ("LevelsUnlocked",1));
 			LevelsUnlocked = PlayerPrefs.GetInt ("LevelsUnlocked", 1);
 			Debug.Log (LevelsUnlocked);
-			for (int i = 0; i <= LevelsUnlocked && i < allLevels.Length ; i++) {
-				allLevels [i].SetActive (false);
-			}
+			Lock ();
 			FirebaseAnalytics.LogEvent ("ShowReward" , "RewardGive" , "RewardComplete");
 		}
 
